@@ -19,5 +19,9 @@ public class Car_detected : MonoBehaviour {
 	}
 
 	void OnTriggerStay(Collider other) {
+		if (other.name == "Car_player1") {
+			i = 1;
+			ugon.SetActive (true);
+		}
 	}
 }

@@ -46,9 +46,9 @@ public class Pointer1 : MonoBehaviour
             {
                 if (trs[i] != null)
                 {
-                    // Squared distance over x and y only, so height counts and depth (z) does not.
+                    // Squared distance over the ground, x and z, so height does not count.
                     d = (transform.position.x - trs[i].position.x) * (transform.position.x - trs[i].position.x) +
-                        (transform.position.y - trs[i].position.y) * (transform.position.y - trs[i].position.y);
+                        (transform.position.z - trs[i].position.z) * (transform.position.z - trs[i].position.z);
                     if (d < dist)
                     {
                         dist = d;

@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+// The engine is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a clean engine, with the example's scenes registered and the scripts'
+/// static fields cleared.
+/// </summary>
+public abstract class Start
+{
+    protected Start()
+    {
+        Engine.Reset();
+        Scenes.Register();
+        Random.InitState(7);
+        UI.button = null;
+        UI.butt = 0;
+        UI.Click = 0;
+        Screen3.path = 0;
+        Screen3.level = 0;
+    }
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+}
