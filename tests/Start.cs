@@ -25,4 +25,12 @@ public abstract class Start
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
     protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    protected static GameObject Box(string name, float x, float y = 0, float z = 0, float size = 1)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.position = new Vector3(x, y, z);
+        g.AddComponent<BoxCollider>().size = new Vector3(size, size, size);
+        return g;
+    }
 }
