@@ -29,9 +29,14 @@ public static class Scenes
         Engine.Step();
     }
 
-    public static void Joy(float x, float y) => GameObject.Find("GameManager").GetComponent<GameManager>().SetJoy(new Vector2(x, y));
+    public static void Joy(float x, float y)
+    {
+        GameObject manager = GameObject.Find("GameManager");
+        if (manager == null) System.Console.WriteLine("no joystick on the screen");
+        else manager.GetComponent<GameManager>().SetJoy(new Vector2(x, y));
+    }
 
-    // The scene, the texts shown and the other things that stand on the GUI.
+    // The scene, the texts shown, the other things that stand on the GUI, and the music playing.
     public static string Show()
     {
         string texts = "", shown = "";
@@ -44,7 +49,10 @@ public static class Scenes
             if (text != null) texts += " | " + text.text;
             else shown += " " + g.name;
         }
-        return "[" + Application.loadedLevelName + "]" + texts + "\n  shown:" + shown;
+        string music = "";
+        foreach (string track in new[] { "Music_intro", "Music_play" })
+            if (GameObject.Find(track) != null) music += " " + track;
+        return "[" + Application.loadedLevelName + "]" + texts + "\n  shown:" + shown + "\n  music:" + music;
     }
 
     static GameObject Make(string name, GameObject parent, float x, float y, float z = 0)

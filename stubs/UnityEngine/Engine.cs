@@ -158,8 +158,13 @@ namespace UnityEngine
                     BoxCollider a = boxes[i], b = boxes[j];
                     if (ReferenceEquals(a.gameObject, b.gameObject) || !Overlap(a, b)) continue;
                     now.Add((a, b));
-                    if (!touching.Contains((a, b))) Tell(a, b, "OnTriggerEnter");
+                    if (!touching.Contains((a, b)))
+                    {
+                        Tell(a, b, "OnTriggerEnter");
+                        Tell(b, a, "OnTriggerEnter");
+                    }
                     Tell(a, b, "OnTriggerStay");
+                    Tell(b, a, "OnTriggerStay");
                 }
             touching = now;
         }
@@ -170,12 +175,11 @@ namespace UnityEngine
             return aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y && aMin.z < bMax.z && bMin.z < aMax.z;
         }
 
-        static void Tell(BoxCollider a, BoxCollider b, string message)
+        // Tells the behaviours of one collider's object about the other collider.
+        static void Tell(BoxCollider to, BoxCollider other, string message)
         {
-            foreach (Component c in a.gameObject.components.ToArray())
-                if (c is Behaviour behaviour && behaviour.started) Send(behaviour, message, b);
-            foreach (Component c in b.gameObject.components.ToArray())
-                if (c is Behaviour behaviour && behaviour.started) Send(behaviour, message, a);
+            foreach (Component c in to.gameObject.components.ToArray())
+                if (c is Behaviour behaviour && behaviour.started) Send(behaviour, message, other);
         }
 
         // Copies an object with its children and components; references to parts of the original
