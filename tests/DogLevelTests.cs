@@ -64,7 +64,7 @@ public class DogLevelTests : Start
         Engine.Step(1);
         Assert.Equal("PRISONERS: 1/2", Find<TextMesh>("prisoners_text").text);
         Assert.True(Shown("Busted_menu"));
-        Assert.Equal("PMan", prisoner.tag);
+        Assert.Equal("PMan", prisoner.gameObject.tag);
         Assert.Equal(0, prisoner.GetComponent<NavMeshAgent>().speed);
         Assert.Equal("IDLEIDLE", prisoner.GetComponent<Animator>().state);
         Engine.Step(70);

@@ -73,7 +73,6 @@ namespace UnityEngine
         internal override bool Dead => destroyed || gameObject.Dead;
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
