@@ -60,9 +60,9 @@ public class Ai_Car : MonoBehaviour {
 					if(migalka_sound.isPlaying == false){
 						migalka_sound.Play();
 					}
-					// migalka_t counts physics steps, so the lights go red at step 3 and blue at
+					// migalka_t counts physics steps, so the lights go red from step 3 and blue at
 					// step 6, then repeat.
-					if(migalka_t == 3){
+					if(migalka_t >= 3 && migalka_t < 6){
 						migalka_red.SetActive(true);
 						migalka_blue.SetActive(false);
 					}else if(migalka_t >= 6){

@@ -11,6 +11,7 @@ public class Ai_moto : MonoBehaviour {
 	public int[] dir;
 	int dir_step;
 	int dir1;
+	int failed;
 
 	public Transform player;
 	public LayerMask lineOfSightMask = 0;
@@ -47,16 +48,18 @@ public class Ai_moto : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (other.name == "point") {
 			Point_car bonus = other.GetComponent<Point_car>();
+			failed = 0;
 			target = FindPath(other.transform.position);
 		}
 	}
 	/// <summary>
-	/// Picks a random direction from 0 to 2, skipping ones listed in dir (3 wraps to 0). It casts
-	/// up to 200 units for a "point" and retries if none is found. dir needs at least 4 entries
-	/// because dir_step reaches 3.
+	/// Picks a random direction from 0 to 3, skipping ones listed in dir (3 wraps to 0). It casts
+	/// up to 200 units for a "point" and retries if none is found, until all four directions have
+	/// failed (failed, a bit each, is 15) and the point itself is kept. dir needs at least 4
+	/// entries because dir_step reaches 3.
 	/// </summary>
 	Vector3 FindPath(Vector3 target){
-		dir1 = (int) Mathf.Round(Random.Range (0, 3));
+		dir1 = (int) Mathf.Round(Random.Range (0, 4));
 		for (int i = 0; i < dir.Length; i++) {
 						if(dir[i] == dir1){
 								dir1 = dir1 + 1;
@@ -75,6 +78,7 @@ public class Ai_moto : MonoBehaviour {
 		}else {
 			lookdirection = Vector3.right;
 		}
+		failed |= 1 << dir1;
 
 		RaycastHit hit;
 		if(Physics.Raycast( target, lookdirection, out hit, 200, lineOfSightMask.value)){ 
@@ -92,6 +96,7 @@ public class Ai_moto : MonoBehaviour {
 			}
 				
 		}
+		if (failed == 15) { return target; }
 		Vector3 v = FindPath(target);
 		return v;
 	}

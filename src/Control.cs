@@ -156,13 +156,13 @@ public class Control : MonoBehaviour {
 						txttimer.text = "TIME:   " + timer/ 60 + ":" + timer % 60;
 						}
 
-								// Win raises currentLevel and stores it only under openedLevel.
-								// The currentLevel key is not written here.
+								// Win raises currentLevel and stores it only under openedLevel, unless
+								// a higher level is open already. The currentLevel key is not written here.
 								if (prisoners >= currentLevel) { //WIN
 										Pause = true;
 										Time.timeScale = 0;
 										currentLevel++;
-										PlayerPrefs.SetInt ("openedLevel", currentLevel);
+										PlayerPrefs.SetInt ("openedLevel", Mathf.Max (currentLevel, PlayerPrefs.GetInt ("openedLevel")));
 										Debug.Log ("WINWIN");
 										win_menu.SetActive (true);
 								}

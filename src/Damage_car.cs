@@ -41,9 +41,9 @@ public class Damage_car : MonoBehaviour
             
 
         }
-        // Every trigger not in this list counts as a crash, so any new marker or spawn zone name
-        // must be added here or it will cost health.
-        if(other.name!="road" && other.name != "Terrain_land" && other.name != "point_man" &&
+        // Every other trigger not in this list counts as a crash, so any new marker or spawn zone
+        // name must be added here or it will cost health.
+        else if(other.name!="road" && other.name != "Terrain_land" && other.name != "point_man" &&
                    other.name != "point_car" && other.name != "res_man" && other.name != "res_car" &&
                    other.name != "Car_detected" && other.name != "point" && other.name != "1" && other.name != "2" &&
                    other.name != "3" && other.name != "4" && other.name != "5" && other.name != "6" && other.name != "7" &&

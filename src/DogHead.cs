@@ -29,6 +29,8 @@ public class DogHead : MonoBehaviour
 			// With 2 prisoners on level 3, this shows "PRISONERS: 2/3".
 			GameObject.Find("GUI").GetComponent<Control>().txtmesh.text = "PRISONERS: "+pris+"/"+odg;
 			t = 1.5f;
+			// A prisoner still shown from an earlier catch goes now.
+			if (g != null) { Destroy(g); }
 			g = col.gameObject;
 			// The new tag stops the "Prisoner" check from matching this prisoner again.
 			g.tag = "PMan";

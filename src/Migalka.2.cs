@@ -22,7 +22,7 @@ public class Migalka : MonoBehaviour {
 
     void Update()
     {
-        if (migalka_t == 10)
+        if (migalka_t >= 10 && migalka_t < 20)
         {
             migalka_red.SetActive(true);
             migalka_blue.SetActive(false);

@@ -13,6 +13,7 @@ public class Path1 : MonoBehaviour
     private int building_step; //длина пути
     private int dir_step; //шаг
     private int dir1; //направление
+    private int failed; //неудачные направления, по биту
     private GameObject next_point;
     public Control control; //интерфейс
 
@@ -25,10 +26,11 @@ public class Path1 : MonoBehaviour
         dir_step = 0;
         
         
-        // Random.Range(0, 9) on ints returns 0..8, so it never equals 9 and point stays 0.
+        // Each point is taken with a chance of one in the points left, so one is always taken,
+        // each as likely as the others.
         for (int i = 0; i < points.Length; i++) //случайный стартовая точки
         {
-            if (Mathf.Round(Random.Range(0, 9)) == 9)
+            if (Mathf.Round(Random.Range(0, points.Length - i)) == 0)
             {
                 point = i;
                 next_point = points[i];
@@ -74,13 +76,13 @@ public class Path1 : MonoBehaviour
     void BuildingPath(Vector3 target, int length) //рекурсивный метод постройки пути
     {
         
-        if (building_step > 0) //пока не длина пути не достигнута, если достигнута то досвидос
+        // failed holds a bit for each direction that found no point from here; 30 is all four.
+        if (building_step > 0 && failed != 30) //пока не длина пути не достигнута, если достигнута то досвидос
         {
 
             
-            // Integer Random.Range(1, 4) yields 1..3, so only a direction already in dir can be
-            // bumped up to 4 (forward).
-            dir1=(int)Mathf.Round(Random.Range(1,4)); //случайное направление
+            // Integer Random.Range(1, 5) yields one of the four directions, 1..4.
+            dir1=(int)Mathf.Round(Random.Range(1,5)); //случайное направление
 
             // A direction already tried moves on to the next value, wrapping 4 back to 1.
             for(int i=0;i<dir.Length;i++)
@@ -114,6 +116,7 @@ public class Path1 : MonoBehaviour
              {
                  v = Vector3.right;
              }
+            failed |= 1 << dir1;
 
             
 
@@ -132,6 +135,7 @@ public class Path1 : MonoBehaviour
                     hit.collider.name=""+length;
                     building_step = length - 1; //длину -
                     dir_step = 0; //начала совпадения направлений
+                    failed = 0;
                     BuildingPath(hit.transform.position, building_step); //продолжаем
                     return;
                 }
@@ -154,8 +158,7 @@ public class Path1 : MonoBehaviour
                     {
                         dir_step--;
                     }
-                    // Retries from the same point; if no ray ever finds a "point", the recursion
-                    // never ends.
+                    // Retries from the same point until every direction has failed.
                     BuildingPath(target, building_step); //продолжаем
 
                 }

@@ -76,14 +76,15 @@ public class Res_Moto : MonoBehaviour
         {
             // Setting my_enemy to 1 keeps the win branch from running again.
             my_enemy = 1;
+            my_enemyT++;
             control.Pause = true;
             Time.timeScale = 0;
             control.win_menu.SetActive(true);
 
-            // Only paths 1 and 2 unlock a level; other values leave level as it was.
-            if(Screen3.path==1)
+            // Only paths 1 and 2 unlock a level, and only a higher one; otherwise level stays.
+            if(Screen3.path==1 && Screen3.level < 2)
                 Screen3.level = 2;
-            if (Screen3.path == 2)
+            if (Screen3.path == 2 && Screen3.level < 3)
                 Screen3.level = 3;
 
             PlayerPrefs.SetInt("level",Screen3.level);

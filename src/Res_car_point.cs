@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Res_car_point : MonoBehaviour {
 
-    int t;
+    float t;
     public bool activ;
 
     void Start()
@@ -25,9 +25,8 @@ public class Res_car_point : MonoBehaviour {
             }
             else
             {
-                // Adds about 100 per second, truncated; at high frame rates deltaTime*100 can be
-                // under 1 and add nothing.
-                t = t + (int)(Time.deltaTime*100);
+                // Adds 100 per second.
+                t = t + Time.deltaTime*100;
             }
         }
     }

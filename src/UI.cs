@@ -31,6 +31,9 @@ public class UI : MonoBehaviour {
 					Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100.0f));
 					Physics.Raycast(ray, out hit);
 					if(hit.collider != null && Click == 0) { 
+						x = hit.point.x;
+						y = hit.point.y;
+						button = hit.collider.name;
 						Click = 1;
 					}
 				} else {

@@ -28,8 +28,8 @@ public class migalka : MonoBehaviour {
 
     void Update()
     {
-        // Red turns on when the counter hits exactly 3; blue and a reset follow at 6 or more.
-        if (migalka_t == 3)
+        // Red turns on once the counter reaches 3; blue and a reset follow at 6 or more.
+        if (migalka_t >= 3 && migalka_t < 6)
         {
             migalka_red.SetActive(true);
             migalka_blue.SetActive(false);

@@ -81,6 +81,16 @@ public class CityTests : Start
         Assert.True(car == null);
         Assert.True(Shown("Explosion(Clone)"));
         Assert.Equal(0, res.car[0]);
+
+        // With a quarter of the time a frame, as at 200 frames a second, a touched point still
+        // cools down.
+        Time.timeScale = 0.25f;
+        Res_car_point other = spawnPoint.GetComponent<Point_car>().next.GetComponent<Res_car_point>();
+        Engine.Step(101);
+        Assert.True(Shown("Car_player1"));
+        Assert.False(spawnPoint.activ && other.activ);
+        Engine.Step(100);
+        Assert.True(spawnPoint.activ && other.activ);
     }
 
     [Fact]
@@ -187,13 +197,10 @@ public class CityTests : Start
         Assert.Equal(0, res.man[0]);
     }
 
-    [Fact]
-    public void MotorcyclesArePursuedAlongThePathUntilNoneAreLeft()
+    // Path points at x, z on the ground, the motorcycle prefab, and the police's Res_Moto at 0.
+    static Res_Moto Pursuit(Control control, float[,] at)
     {
-        Screen3.path = 2;
-        Control control = InactiveControl();
-        float[,] at = { { 0, 0 }, { 60, 0 }, { -60, 0 }, { 0, 60 }, { 0, -60 } };
-        GameObject[] points = new GameObject[5];
+        GameObject[] points = new GameObject[at.GetLength(0)];
         for (int i = 0; i < points.Length; i++)
         {
             points[i] = Box("point", at[i, 0], 0, at[i, 1], 4);
@@ -219,11 +226,21 @@ public class CityTests : Start
         res.enemy_text = new GameObject("counter").AddComponent<TextMesh>();
         res.pointer = new GameObject("pointer").AddComponent<Pointer>();
         res.pointer.pointer_LookAt = new GameObject("pointer_target");
+        return res;
+    }
+
+    [Fact]
+    public void MotorcyclesArePursuedAlongThePathUntilNoneAreLeft()
+    {
+        Screen3.path = 2;
+        Control control = InactiveControl();
+        Res_Moto res = Pursuit(control, new float[,] { { 0, 0 }, { 60, 0 }, { -60, 0 }, { 0, 60 }, { 0, -60 } });
         Engine.Step(1);
 
         Assert.True(control.start_point != null && control.view_point != null);
         Assert.Equal(control.view_point.gameObject, control.start_point.GetComponent<Path_point>().next_point);
-        foreach (GameObject point in points)
+        Assert.NotNull(control.view_point.GetComponent<Path_point>().next_point);
+        foreach (GameObject point in res.path1.points)
             Assert.True(point.name == "point" && !point.GetComponent<Renderer>().enabled);
 
         Engine.Step(30);
@@ -247,6 +264,25 @@ public class CityTests : Start
         Assert.False(control.busted_menu.activeSelf);
         Assert.Equal(3, Screen3.level);
         Assert.Equal(3, PlayerPrefs.GetInt("level"));
+
+        // A later win on path 1 keeps level 3 open.
+        Screen3.path = 1;
+        res.my_enemy = 0;
+        Engine.Step(1);
+        Assert.Equal(3, PlayerPrefs.GetInt("level"));
+    }
+
+    [Fact]
+    public void PathAndMotorcycleStopAtAPointWithNoOtherInReach()
+    {
+        Screen3.path = 1;
+        Control control = InactiveControl();
+        Res_Moto res = Pursuit(control, new float[,] { { 100, 0 } });
+        Engine.Step(1);
+        Assert.True(control.start_point == null && control.view_point == null);
+        for (int i = 0; i < 200 && !Shown("My_enemy"); i++) Engine.Step(1);
+        Engine.Step(2);
+        Assert.Equal(new Vector3(100, 0, 0), Find<Ai_moto>("My_enemy").target);
     }
 
     [Fact]

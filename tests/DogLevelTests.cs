@@ -24,6 +24,16 @@ public class DogLevelTests : Start
         Assert.Null(UI.button);
         Engine.Step(10);
         Assert.Equal(1, button.localScale.x);
+
+        // On a touchpad, a touch that begins and ends on the button clicks it too.
+        UI.TouchPad = true;
+        Vector3 at = Find<Camera>("GUICamera").WorldToScreenPoint(button.position);
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(at.x, at.y) } };
+        Engine.Step(1);
+        Input.touches[0].phase = TouchPhase.Ended;
+        Engine.Step(1);
+        Assert.Equal("move_btn", UI.button);
+        Assert.Equal(1, UI.butt);
     }
 
     [Fact]

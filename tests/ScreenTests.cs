@@ -161,5 +161,14 @@ public class ScreenTests : Start
         Assert.Equal("Screen3", Application.loadedLevelName);
         Engine.Step(1);
         Assert.True(!Shown("lock2") && Shown("lock3"));
+
+        // Winning level 1 again keeps level 3 open.
+        PlayerPrefs.SetInt("openedLevel", 3);
+        Engine.Load("Game");
+        Engine.Step(1);
+        Find<Control>("GUI").prisoners = 1;
+        Engine.Step(60);
+        Assert.True(Shown("win_menu"));
+        Assert.Equal(3, PlayerPrefs.GetInt("openedLevel"));
     }
 }

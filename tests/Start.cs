@@ -18,6 +18,7 @@ public abstract class Start
         UI.button = null;
         UI.butt = 0;
         UI.Click = 0;
+        UI.TouchPad = false;
         Screen3.path = 0;
         Screen3.level = 0;
     }

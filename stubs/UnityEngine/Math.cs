@@ -136,6 +136,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
         public static float Exp(float f) => (float)System.Math.Exp(f);
         public static float Abs(float f) => System.Math.Abs(f);
+        public static int Max(int a, int b) => System.Math.Max(a, b);
         public static float Round(float f) => (float)System.Math.Round(f);
         public static float Clamp(float f, float min, float max) => System.Math.Clamp(f, min, max);
         public static float Repeat(float t, float length) => t - (float)System.Math.Floor(t / length) * length;
