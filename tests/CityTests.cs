@@ -277,7 +277,7 @@ public class CityTests : Start
     {
         Screen3.path = 1;
         Control control = InactiveControl();
-        Res_Moto res = Pursuit(control, new float[,] { { 100, 0 } });
+        Pursuit(control, new float[,] { { 100, 0 } });
         Engine.Step(1);
         Assert.True(control.start_point == null && control.view_point == null);
         for (int i = 0; i < 200 && !Shown("My_enemy"); i++) Engine.Step(1);
