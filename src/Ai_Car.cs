@@ -118,8 +118,8 @@ public class Ai_Car : MonoBehaviour {
 	void OnTriggerStay(Collider other) {
 		
 		if (other.name == "point_car") {
-			Point_car bonus = other.GetComponent<Point_car>();
-			target = new Vector3(bonus.next.transform.position.x, transform.position.y, bonus.next.transform.position.z);
+			Point_car point_car = other.GetComponent<Point_car>();
+			target = new Vector3(point_car.next.transform.position.x, transform.position.y, point_car.next.transform.position.z);
 			target2 = target;
 		}
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Button : MonoBehaviour {
 		int state = 0;
 		float t = 0;
-	float angle = 1;
+	float lastScale = 1;
 	// Update is called once per frame
 	void Update () {
 		int pressed = 0;
@@ -24,26 +24,26 @@ public class Button : MonoBehaviour {
 				
 				// f falls from 1 toward 0.85 as |sin t| rises; the first frame it rises again the
 				// dip is over, so the scale snaps to 0.85.
-				if (f > angle) {
+				if (f > lastScale) {
 					transform.localScale = new Vector3(.85f,.85f,1);
 					t = 0;
 					state = 1;
 				} else {
 					transform.localScale = new Vector3(f,f,1);
-					angle = f;
+					lastScale = f;
 				}
 			}else if(state == 1 && pressed != 1){
 				t += 20 * Time.deltaTime;
 				float f = (Mathf.Abs(Mathf.Cos (t)) * -0.15f + 1);
 				
-				if (f < angle) {
+				if (f < lastScale) {
 					transform.localScale = new Vector3(1,1,1);
 					t = 0;
 					state = 0;
-					angle = 1;
+					lastScale = 1;
 				} else {
 					transform.localScale = new Vector3(f,f,1);
-					angle = f;
+					lastScale = f;
 				}
 			} 
 	}

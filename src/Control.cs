@@ -94,19 +94,19 @@ public class Control : MonoBehaviour {
 		end_menu.SetActive(false);
 		pause_menu.SetActive(false);
 		by_auto_btn.SetActive(false);
-		GameObject Destroy1 = null;
-		Destroy1 = GameObject.Find("Music_intro");
-		if (Destroy1 != null) {
-			Destroy(Destroy1.gameObject);
-			Destroy1 = null;
+		GameObject music = null;
+		music = GameObject.Find("Music_intro");
+		if (music != null) {
+			Destroy(music.gameObject);
+			music = null;
 		}
 		// Music_play is only created if none exists, and is given that exact name so Find matches
 		// it.
-		Destroy1 = GameObject.Find("Music_play");
-		if (Destroy1==null) {
-			Destroy1 = Instantiate(Resources.Load("Music_play", typeof(GameObject))) as GameObject;
-			Destroy1.transform.position = Vector3.zero;
-			Destroy1.name = "Music_play";
+		music = GameObject.Find("Music_play");
+		if (music==null) {
+			music = Instantiate(Resources.Load("Music_play", typeof(GameObject))) as GameObject;
+			music.transform.position = Vector3.zero;
+			music.name = "Music_play";
 		}
 
 	}

@@ -5,7 +5,7 @@ public class DogHead : MonoBehaviour
 {
 
 	float t;
-	GameObject g;
+	GameObject caught;
 
 	void Update(){
 		// t counts down the 1.5 second busted display; at zero the caught prisoner is destroyed
@@ -14,7 +14,7 @@ public class DogHead : MonoBehaviour
 			t-=Time.deltaTime;
 			if(t<= 0){
 				t = 0;
-				Destroy(g);
+				Destroy(caught);
 				GameObject.Find("GUI").GetComponent<Control>().busted_menu.SetActive(false);
 			}
 		}
@@ -24,19 +24,19 @@ public class DogHead : MonoBehaviour
 		if (col.gameObject.CompareTag ("Prisoner")) {
 			GameObject.Find("GUI").GetComponent<Control>().busted_menu.SetActive(true);
 			GameObject.Find("GUI").GetComponent<Control>().prisoners++;
-			int pris= GameObject.Find("GUI").GetComponent<Control>().prisoners;
-			int odg = GameObject.Find("GUI").GetComponent<Control>().currentLevel;
+			int prisoners= GameObject.Find("GUI").GetComponent<Control>().prisoners;
+			int level = GameObject.Find("GUI").GetComponent<Control>().currentLevel;
 			// With 2 prisoners on level 3, this shows "PRISONERS: 2/3".
-			GameObject.Find("GUI").GetComponent<Control>().txtmesh.text = "PRISONERS: "+pris+"/"+odg;
+			GameObject.Find("GUI").GetComponent<Control>().txtmesh.text = "PRISONERS: "+prisoners+"/"+level;
 			t = 1.5f;
 			// A prisoner still shown from an earlier catch goes now.
-			if (g != null) { Destroy(g); }
-			g = col.gameObject;
+			if (caught != null) { Destroy(caught); }
+			caught = col.gameObject;
 			// The new tag stops the "Prisoner" check from matching this prisoner again.
-			g.tag = "PMan";
+			caught.tag = "PMan";
 			Debug.Log("ASD");
-			g.GetComponent<Animator>().Play("IDLEIDLE");
-			g.GetComponent<NavMeshAgent>().speed = 0;
+			caught.GetComponent<Animator>().Play("IDLEIDLE");
+			caught.GetComponent<NavMeshAgent>().speed = 0;
 		}
 	}
 }

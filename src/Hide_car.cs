@@ -10,10 +10,10 @@ public class Hide_car : MonoBehaviour {
 	void Update () {
         for (int i = 0; i < car.Length; i++)
         {
-            float tr;
-            tr = (car[i].transform.position - transform.position).magnitude;
+            float distance;
+            distance = (car[i].transform.position - transform.position).magnitude;
             // Every entry must be non-null, or the distance check throws.
-            if (tr < 100) //повышение fps
+            if (distance < 100) //повышение fps
             {
                 if (!car[i].activeSelf)
                     car[i].SetActive(true);

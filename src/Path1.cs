@@ -128,8 +128,8 @@ public class Path1 : MonoBehaviour
             {
                 if (hit.collider.name == "point")
                 {
-                    Path_point p_p=hit.collider.GetComponent<Path_point>();
-                    p_p.next_point = next_point;
+                    Path_point path_point=hit.collider.GetComponent<Path_point>();
+                    path_point.next_point = next_point;
 
                     next_point = hit.collider.gameObject;
                     hit.collider.name=""+length;

@@ -8,29 +8,29 @@ public class Pointer1 : MonoBehaviour
     public Transform pointer;
     Control cntrl;
     public Transform target;
-    Transform[] trs;
+    Transform[] prisoners;
     int ntr;
     int stepUpd;
     float dist;
     float d;
-    int nd;
+    int nearest;
 
     void Awake()
     {
         stepUpd = 0;
 
         cntrl = GameObject.Find("GUI").GetComponent<Control>();
-        GameObject[] gmOs;
-        gmOs = GameObject.FindGameObjectsWithTag("Prisoner");
-        trs = new Transform[gmOs.Length];
+        GameObject[] prisonerObjects;
+        prisonerObjects = GameObject.FindGameObjectsWithTag("Prisoner");
+        prisoners = new Transform[prisonerObjects.Length];
 
-        for (int i = 0; i < gmOs.Length; i++)
+        for (int i = 0; i < prisonerObjects.Length; i++)
         {
-            trs[i] = gmOs[i].transform;
+            prisoners[i] = prisonerObjects[i].transform;
         }
 
         // Throws if no "Prisoner" object exists at Awake.
-        target = trs[0];
+        target = prisoners[0];
     }
 
     void Update()
@@ -39,27 +39,27 @@ public class Pointer1 : MonoBehaviour
 
         if (stepUpd > 10)
         {
-            nd = 0;
+            nearest = 0;
             dist = 9999999;
 
-            for (int i = 0; i < trs.Length; i++)
+            for (int i = 0; i < prisoners.Length; i++)
             {
-                if (trs[i] != null)
+                if (prisoners[i] != null)
                 {
                     // Squared distance over the ground, x and z, so height does not count.
-                    d = (transform.position.x - trs[i].position.x) * (transform.position.x - trs[i].position.x) +
-                        (transform.position.z - trs[i].position.z) * (transform.position.z - trs[i].position.z);
+                    d = (transform.position.x - prisoners[i].position.x) * (transform.position.x - prisoners[i].position.x) +
+                        (transform.position.z - prisoners[i].position.z) * (transform.position.z - prisoners[i].position.z);
                     if (d < dist)
                     {
                         dist = d;
-                        nd = i;
+                        nearest = i;
                     }
                 }
             }
 
-            // If every entry has been destroyed, nd stays 0 and target becomes a destroyed
+            // If every entry has been destroyed, nearest stays 0 and target becomes a destroyed
             // transform.
-            target = trs[nd];
+            target = prisoners[nearest];
 
             stepUpd = 0;
         }

@@ -32,7 +32,7 @@ public class Res_Car : MonoBehaviour {
             copMax = 5;
         }
         // The 40 set here overrides the field initializer of 20.
-        lifeDistance = 40;
+        spawnDistance = 40;
         timer = 0;
 
         cop = 0;
@@ -42,7 +42,7 @@ public class Res_Car : MonoBehaviour {
 
     }
 
-    float lifeDistance=20;
+    float spawnDistance=20;
     int timer;
 
     void FixedUpdate()
@@ -69,7 +69,7 @@ public class Res_Car : MonoBehaviour {
                 float distance = direction.magnitude;
                 // Cars appear only at points more than 40 units away, so they do not spawn next to
                 // the player.
-                if (distance > lifeDistance)
+                if (distance > spawnDistance)
                 {
                     Res_car_point res_car_point = other.GetComponent<Res_car_point>();
                     if (res_car_point.activ)

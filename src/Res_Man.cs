@@ -8,12 +8,12 @@ public class Res_Man : MonoBehaviour {
 
     public int[] man;
     
-    float lifeDistance=10; //расстояние до появления 
+    float spawnDistance=10; //расстояние до появления 
     int timer;
 
 
 	void Start () {
-        lifeDistance = 10; //расстояние до появления 
+        spawnDistance = 10; //расстояние до появления 
         timer = 0;
         // man is sized in the inspector; a length of 0 means nobody spawns.
         for (int i = 0; i < man.Length; i++) man[i] = 0;
@@ -41,7 +41,7 @@ public class Res_Man : MonoBehaviour {
                 Vector3 direction = other.transform.position - transform.position;
                 float distance = direction.magnitude;
                 // Pedestrians appear only more than 10 units away.
-                if (distance > lifeDistance)
+                if (distance > spawnDistance)
                 {
 
 

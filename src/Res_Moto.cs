@@ -12,8 +12,8 @@ public class Res_Moto : MonoBehaviour
     public Path1 path1;
     public Control control;
 
-    int enemyT;
-    int my_enemyT;
+    int enemyTotal;
+    int caught;
     public TextMesh enemy_text;
 
     public Pointer pointer;
@@ -25,9 +25,9 @@ public class Res_Moto : MonoBehaviour
     {
         // The enemy total is Screen3.path.
         enemy = Screen3.path;
-        enemyT=enemy;
+        enemyTotal=enemy;
         // Starts at -1 so the first spawn shows 0 defeated.
-        my_enemyT = -1;
+        caught = -1;
         t = 0;
     }
 
@@ -43,7 +43,7 @@ public class Res_Moto : MonoBehaviour
     void LateUpdate()
     {
         
-        enemy_text.text = "" + my_enemyT+"/"+enemyT;
+        enemy_text.text = "" + caught+"/"+enemyTotal;
         // my_enemy must be set back to 0 elsewhere before the next motorcycle can spawn.
         if (my_enemy == 0 && enemy > 0 && t == 10) 
         {
@@ -65,7 +65,7 @@ public class Res_Moto : MonoBehaviour
                     pointer.next_point = clone.transform;
                     ai_moto.control = control;
                     my_enemy=1;
-                    my_enemyT++;
+                    caught++;
                     enemy--;
                     break;
                 }
@@ -76,7 +76,7 @@ public class Res_Moto : MonoBehaviour
         {
             // Setting my_enemy to 1 keeps the win branch from running again.
             my_enemy = 1;
-            my_enemyT++;
+            caught++;
             control.Pause = true;
             Time.timeScale = 0;
             control.win_menu.SetActive(true);

@@ -22,23 +22,23 @@ public class Screen2 : MonoBehaviour {
     {
         rot = 90;
 
-        GameObject music_music=null;
+        GameObject music=null;
         // Destroys the gameplay music and makes sure a single intro music object exists.
-        music_music = GameObject.Find("Music_play");
+        music = GameObject.Find("Music_play");
 
-        if (music_music != null)
+        if (music != null)
         {
-            Destroy(music_music.gameObject);
-            music_music = null;
+            Destroy(music.gameObject);
+            music = null;
         }
 
-        music_music = GameObject.Find("Music_intro");
+        music = GameObject.Find("Music_intro");
 
-        if (music_music == null)
+        if (music == null)
         {
-            music_music = (GameObject)Instantiate(Resources.Load("Music_intro", typeof(GameObject)));
-            music_music.transform.position = Vector3.zero;
-            music_music.name = "Music_intro";
+            music = (GameObject)Instantiate(Resources.Load("Music_intro", typeof(GameObject)));
+            music.transform.position = Vector3.zero;
+            music.name = "Music_intro";
         }
         
         

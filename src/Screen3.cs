@@ -51,22 +51,22 @@ public class Screen3 : MonoBehaviour {
 		}
 		level = PlayerPrefs.GetInt ("level");
 
-		GameObject obj = null;
+		GameObject music = null;
 		// The gameplay track is removed before the menu track is ensured, so the two never play
 		// together.
-		obj = GameObject.Find("Music_play");
-		if(obj != null){
-			Destroy(obj.gameObject);
-			obj = null;
+		music = GameObject.Find("Music_play");
+		if(music != null){
+			Destroy(music.gameObject);
+			music = null;
 		}
 
-		obj = GameObject.Find("Music_intro");
-		if(obj == null){
-			obj = (GameObject) Instantiate(Resources.Load("Music_intro", typeof(GameObject)));
-			obj.transform.position = Vector3.zero;
+		music = GameObject.Find("Music_intro");
+		if(music == null){
+			music = (GameObject) Instantiate(Resources.Load("Music_intro", typeof(GameObject)));
+			music.transform.position = Vector3.zero;
 			// Renaming drops the "(Clone)" suffix so the Find above matches it on later visits and
 			// no duplicate is spawned.
-			obj.name = "Music_intro";
+			music.name = "Music_intro";
 		}
 	}
 

@@ -20,10 +20,10 @@ public class UI : MonoBehaviour {
 		TouchPad = false; //trackpad or mousepad
 	}
 	//touch
-	public static void ButtonPick (Camera GUICam, int u0) {
+	public static void ButtonPick (Camera GUICam, int mode) {
 		//touchpad
 		if(TouchPad == true) {
-		if(u0 == 0) {
+		if(mode == 0) {
 		
 			foreach(Touch touch in Input.touches){
 				if(touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled){
@@ -49,7 +49,7 @@ public class UI : MonoBehaviour {
 			}
 		}else {
 			//mousepad
-			if(u0 == 0) {
+			if(mode == 0) {
 				if(Input.GetMouseButton(0))  {
 				
 				RaycastHit hit;

@@ -6,18 +6,18 @@ public class agShowHideUrls : MonoBehaviour {
 	public GameObject[] menu;
 	public GameObject btn1;
 	public GameObject btn2;
-	bool b;
+	bool anyMenu;
 	
 	void Update()
 	{
-		b=false;
+		anyMenu=false;
 		foreach( GameObject go in menu )
 		{
 			// Link buttons show while any menu is active. An empty array keeps them hidden.
-			if( go.activeSelf ) b=true;
+			if( go.activeSelf ) anyMenu=true;
 		}
 		
-		if( b )
+		if( anyMenu )
 		{
 			// SetActive is only called when the state actually changes.
 			if( !btn1.activeSelf ) btn1.SetActive(true);
