@@ -108,7 +108,7 @@ public class Ai_Car : MonoBehaviour {
 		// 51st hit.
 		if (health < 0) {
 			GameObject Explode = Instantiate(Resources.Load("Explosion", typeof(GameObject))) as GameObject;
-			Explode.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+			Explode.transform.position = transform.position;
 			if (chase == false){
 			res_Car.car[i]=0;
 			}

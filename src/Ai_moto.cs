@@ -47,7 +47,6 @@ public class Ai_moto : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other) {
 		if (other.name == "point") {
-			Point_car bonus = other.GetComponent<Point_car>();
 			failed = 0;
 			target = FindPath(other.transform.position);
 		}
@@ -59,7 +58,7 @@ public class Ai_moto : MonoBehaviour {
 	/// entries because dir_step reaches 3.
 	/// </summary>
 	Vector3 FindPath(Vector3 target){
-		dir1 = (int) Mathf.Round(Random.Range (0, 4));
+		dir1 = Random.Range (0, 4);
 		for (int i = 0; i < dir.Length; i++) {
 						if(dir[i] == dir1){
 								dir1 = dir1 + 1;
@@ -83,8 +82,7 @@ public class Ai_moto : MonoBehaviour {
 		RaycastHit hit;
 		if(Physics.Raycast( target, lookdirection, out hit, 200, lineOfSightMask.value)){ 
 			if(hit.collider.name == "point"){
-				Vector3 w = hit.collider.transform.position;    
-				return w;
+				return hit.collider.transform.position;
 			}
 		}
 		dir[dir_step]=dir1;
@@ -97,7 +95,6 @@ public class Ai_moto : MonoBehaviour {
 				
 		}
 		if (failed == 15) { return target; }
-		Vector3 v = FindPath(target);
-		return v;
+		return FindPath(target);
 	}
 }

@@ -94,11 +94,9 @@ public class Control : MonoBehaviour {
 		end_menu.SetActive(false);
 		pause_menu.SetActive(false);
 		by_auto_btn.SetActive(false);
-		GameObject music = null;
-		music = GameObject.Find("Music_intro");
+		GameObject music = GameObject.Find("Music_intro");
 		if (music != null) {
-			Destroy(music.gameObject);
-			music = null;
+			Destroy(music);
 		}
 		// Music_play is only created if none exists, and is given that exact name so Find matches
 		// it.

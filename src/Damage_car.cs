@@ -32,7 +32,7 @@ public class Damage_car : MonoBehaviour
         {
             health = 0;
             GameObject clone = (GameObject)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
-            clone.transform.position = new Vector3(transform.position.x, transform.position.y,transform.position.z);
+            clone.transform.position = transform.position;
             control.Pause = true;
             // With timeScale at 0, FixedUpdate-driven counters elsewhere stop until it is
             // restored.

@@ -10,8 +10,7 @@ public class Hide_car : MonoBehaviour {
 	void Update () {
         for (int i = 0; i < car.Length; i++)
         {
-            float distance;
-            distance = (car[i].transform.position - transform.position).magnitude;
+            float distance = (car[i].transform.position - transform.position).magnitude;
             // Every entry must be non-null, or the distance check throws.
             if (distance < 100) //повышение fps
             {

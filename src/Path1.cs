@@ -30,7 +30,7 @@ public class Path1 : MonoBehaviour
         // each as likely as the others.
         for (int i = 0; i < points.Length; i++) //случайный стартовая точки
         {
-            if (Mathf.Round(Random.Range(0, points.Length - i)) == 0)
+            if (Random.Range(0, points.Length - i) == 0)
             {
                 point = i;
                 next_point = points[i];
@@ -82,7 +82,7 @@ public class Path1 : MonoBehaviour
 
             
             // Integer Random.Range(1, 5) yields one of the four directions, 1..4.
-            dir1=(int)Mathf.Round(Random.Range(1,5)); //случайное направление
+            dir1=Random.Range(1, 5); //случайное направление
 
             // A direction already tried moves on to the next value, wrapping 4 back to 1.
             for(int i=0;i<dir.Length;i++)

@@ -9,7 +9,6 @@ public class Pointer1 : MonoBehaviour
     Control cntrl;
     public Transform target;
     Transform[] prisoners;
-    int ntr;
     int stepUpd;
     float dist;
     float d;
@@ -20,8 +19,7 @@ public class Pointer1 : MonoBehaviour
         stepUpd = 0;
 
         cntrl = GameObject.Find("GUI").GetComponent<Control>();
-        GameObject[] prisonerObjects;
-        prisonerObjects = GameObject.FindGameObjectsWithTag("Prisoner");
+        GameObject[] prisonerObjects = GameObject.FindGameObjectsWithTag("Prisoner");
         prisoners = new Transform[prisonerObjects.Length];
 
         for (int i = 0; i < prisonerObjects.Length; i++)

@@ -83,7 +83,7 @@ public class Res_Car : MonoBehaviour {
                             {
                                 // Integer Random.Range(1, 8) gives 1..7, picking prefabs Car_Ai1
                                 // to Car_Ai7.
-                                int n = (int)Mathf.Round(Random.Range(1, 8));
+                                int n = Random.Range(1, 8);
                                 GameObject clone = (GameObject)Instantiate(Resources.Load("Car/Car_Ai" + n, typeof(GameObject)));
                                 // This name is what Death_man, Death_player and Res_car_point
                                 // check to recognise traffic.

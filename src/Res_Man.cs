@@ -51,7 +51,7 @@ public class Res_Man : MonoBehaviour {
                         if (man[i] == 0)
                         {
                             // Picks prefab Ai1..Ai7, because integer Random.Range excludes 8.
-                            int n = (int)Mathf.Round(Random.Range(1, 8));
+                            int n = Random.Range(1, 8);
                             GameObject clone = (GameObject)Instantiate(Resources.Load("Man/Ai" + n, typeof(GameObject)));
                             // Damage_car ignores "ai_man", so running over pedestrians costs no
                             // health.

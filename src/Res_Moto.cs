@@ -53,7 +53,7 @@ public class Res_Moto : MonoBehaviour
                 float distance = direction.magnitude;
                 // Each point more than 50 units away gets about a 1-in-10 chance; if all miss, the
                 // loop tries again next frame.
-                if (Mathf.Round(Random.Range(0, 10)) == 5 && distance > 50)
+                if (Random.Range(0, 10) == 5 && distance > 50)
                 {
                     GameObject clone = (GameObject)Instantiate(Resources.Load("Motorcycle/Motorcycle_7", typeof(GameObject)));
                     clone.name = "My_enemy";

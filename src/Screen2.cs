@@ -22,14 +22,12 @@ public class Screen2 : MonoBehaviour {
     {
         rot = 90;
 
-        GameObject music=null;
         // Destroys the gameplay music and makes sure a single intro music object exists.
-        music = GameObject.Find("Music_play");
+        GameObject music = GameObject.Find("Music_play");
 
         if (music != null)
         {
-            Destroy(music.gameObject);
-            music = null;
+            Destroy(music);
         }
 
         music = GameObject.Find("Music_intro");

@@ -51,13 +51,11 @@ public class Screen3 : MonoBehaviour {
 		}
 		level = PlayerPrefs.GetInt ("level");
 
-		GameObject music = null;
 		// The gameplay track is removed before the menu track is ensured, so the two never play
 		// together.
-		music = GameObject.Find("Music_play");
+		GameObject music = GameObject.Find("Music_play");
 		if(music != null){
-			Destroy(music.gameObject);
-			music = null;
+			Destroy(music);
 		}
 
 		music = GameObject.Find("Music_intro");

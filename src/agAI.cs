@@ -5,7 +5,6 @@ public class agAI : MonoBehaviour
     NavMeshAgent agent;
     float t;
     PlayerController plc;
-    int d;
     Vector3 target;
 
     void Awake()
