@@ -149,9 +149,9 @@ public class Control : MonoBehaviour {
 								// Pads single-digit seconds, e.g. 65 becomes "1:05" and 130
 								// becomes "2:10".
 								if (seconds < 10) {
-										txttimer.text = "TIME:   " + timer / 60 + ":0" + timer % 60;
+										txttimer.text = "TIME:   " + timer / 60 + ":0" + seconds;
 								}else{
-						txttimer.text = "TIME:   " + timer/ 60 + ":" + timer % 60;
+						txttimer.text = "TIME:   " + timer/ 60 + ":" + seconds;
 						}
 
 								// Win raises currentLevel and stores it only under openedLevel, unless

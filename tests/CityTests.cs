@@ -2,8 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 to 15. The city has no scene here: each test builds the objects and prefabs that the
-/// scripts look up, as the host would, with the level's Control on an inactive object.
+/// The city: traffic, pedestrians, motorcycle pursuits, damage and cameras. It has no scene here:
+/// each test builds the objects and prefabs that the scripts look up, as the host would, with the
+/// level's Control on an inactive object.
 /// </summary>
 public class CityTests : Start
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 to 10 in the example's Game scene: buttons, steering, catching, the waypoint AI and the arrow.</summary>
+/// <summary>The example's Game scene: buttons, steering, catching, the waypoint AI and the arrow.</summary>
 public class DogLevelTests : Start
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 to 19: police lights, distance culling, the car-theft prompt and the scene helpers.</summary>
+/// <summary>The police lights, distance culling, the car-theft prompt and the scene helpers.</summary>
 public class HelperTests : Start
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: the title, vehicle and level screens, the level run and its menus.</summary>
+/// <summary>The title, vehicle and level screens, the level run and its menus.</summary>
 public class ScreenTests : Start
 {
     [Fact]
