@@ -82,10 +82,10 @@ public class Res_Moto : MonoBehaviour
             control.win_menu.SetActive(true);
 
             // Only paths 1 and 2 unlock a level, and only a higher one; otherwise level stays.
-            if(Screen3.path==1 && Screen3.level < 2)
-                Screen3.level = 2;
-            if (Screen3.path == 2 && Screen3.level < 3)
-                Screen3.level = 3;
+            if(Screen3.path==1)
+                Screen3.level = Mathf.Max(Screen3.level, 2);
+            if (Screen3.path == 2)
+                Screen3.level = Mathf.Max(Screen3.level, 3);
 
             PlayerPrefs.SetInt("level",Screen3.level);
 
